@@ -134,7 +134,16 @@ namespace TreeViewSample
 		private void getFiles(DirectoryInfo dri,TreeNode node)
 		{	
 			
-			DirectoryInfo[] diArr = dri.GetDirectories();
+			DirectoryInfo[] diArr;
+			try
+			{
+				diArr = dri.GetDirectories();
+			}
+			catch (UnauthorizedAccessException)
+			{
+				// a folder the user may not read is listed without its contents
+				return;
+			}
 			TreeNode tnode; 
 			//get Directory
 			if(diArr.Length > 0)

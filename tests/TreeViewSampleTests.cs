@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Xunit;
 
@@ -44,6 +45,38 @@ public class TreeViewSampleTests : IDisposable
 		this.Field<Button>("btnListTree").PerformClick();
 	}
 
+	[DllImport("libc", SetLastError = true)]
+	private static extern int chmod(string path, int mode);
+
+	[DllImport("libc", SetLastError = true)]
+	private static extern int capget(int[] header, int[] data);
+
+	[DllImport("libc", SetLastError = true)]
+	private static extern int capset(int[] header, int[] data);
+
+	// Clicks with folder `name` unreadable. Root reads it anyway, so this thread gives up
+	// CAP_DAC_OVERRIDE and CAP_DAC_READ_SEARCH for the click.
+	private void ClickListWithUnreadable(string name)
+	{
+		string folder = Path.Combine(this.temp, @"\", name);
+		int[] header = { 0x20080522, 0 }, caps = new int[6];
+		Assert.Equal(0, capget(header, caps));
+		int effective = caps[0];
+		caps[0] &= ~6;
+		Assert.Equal(0, chmod(folder, 0));
+		Assert.Equal(0, capset(header, caps));
+		try
+		{
+			this.ClickList();
+		}
+		finally
+		{
+			caps[0] = effective;
+			capset(header, caps);
+			chmod(folder, Convert.ToInt32("755", 8));
+		}
+	}
+
 	private static string[] Texts(TreeNodeCollection nodes)
 	{
 		return nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
@@ -65,6 +98,14 @@ public class TreeViewSampleTests : IDisposable
 	{
 		this.ClickList();
 		this.AssertListed();
+
+		Directory.CreateDirectory(Path.Combine(this.temp, @"\", "Empty", "Locked"));
+		File.WriteAllText(Path.Combine(this.temp, @"\", "Empty", "Locked", "secret.txt"), "s");
+		this.ClickListWithUnreadable(Path.Combine("Empty", "Locked"));
+		Assert.Equal(new[] { "Docs", "Empty", "top.txt" }, Texts(this.Tree.Nodes).OrderBy(t => t));
+		TreeNode empty = this.Tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Empty");
+		Assert.Equal(new[] { "Locked" }, Texts(empty.Nodes));
+		Assert.Empty(empty.Nodes[0].Nodes);
 	}
 
 	[Fact]
