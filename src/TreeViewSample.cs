@@ -181,11 +181,10 @@ namespace TreeViewSample
 				if (pos > 1)
 					fullPath = treeNode.FullPath.Remove(pos, 1);
 			}
-			catch (Exception exp) 
+			catch (Exception) 
 			{
 				// Any failure here returns whatever fullPath held when it was thrown, which is the
 				// empty string if FullPath itself threw.
-				string err = exp.ToString();
 			}
 			// return the result
 			return fullPath;
@@ -194,7 +193,7 @@ namespace TreeViewSample
 		private void treeViewCtr_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
 		{
 			// display the selected item
-			lblSelectedItem.Text = @"\" + FixPath(e.Node).ToString();
+			lblSelectedItem.Text = @"\" + FixPath(e.Node);
 			lblSelectedItem.Refresh();
 		}
 	}
