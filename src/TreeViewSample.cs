@@ -102,7 +102,7 @@ namespace TreeViewSample
 			//clear the tree
 			treeViewCtr.Nodes.Clear();
 
-			TreeNode tnode = new TreeNode(); 
+			TreeNode tnode;
 			
 			//verify the path
 			if (Directory.Exists(@"\"))
@@ -144,11 +144,10 @@ namespace TreeViewSample
 				// a folder the user may not read is listed without its contents
 				return;
 			}
-			TreeNode tnode; 
+			TreeNode tnode;
 			//get Directory
 			if(diArr.Length > 0)
 			{		
-				tnode = new TreeNode();
 				foreach(DirectoryInfo dr1 in diArr)
 				{
 					tnode = node.Nodes.Add(dr1.Name);
