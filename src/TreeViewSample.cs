@@ -144,7 +144,7 @@ namespace TreeViewSample
 				// a folder the user may not read is listed without its contents
 				return;
 			}
-			TreeNode tnode;
+			TreeNode tnode; 
 			//get Directory
 			if(diArr.Length > 0)
 			{		
